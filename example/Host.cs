@@ -40,7 +40,7 @@ public static class Host
         return fruit.transform;
     }
 
-    public static bool IsPlaying(SoundManager sound)
+    static bool IsPlaying(SoundManager sound)
     {
         bool playing = sound.GetComponent<AudioSource>().isPlaying;
         for (int i = 0; i < sound.transform.childCount; i++)

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = new T { gameObject = this, name = name };
+            T component = new T { gameObject = this };
             components.Add(component);
             component.Send("Awake");
             return component;
@@ -142,10 +142,7 @@ namespace UnityEngine
             foreach (Object obj in Object.doomed.Where(d => d.Value <= Time.time).Select(d => d.Key).ToList())
             {
                 Object.doomed.Remove(obj);
-                if (obj is GameObject gameObject)
-                    gameObject.DestroyNow();
-                else if (obj is Component component)
-                    component.gameObject.components.Remove(component);
+                (obj as GameObject)?.DestroyNow();
             }
         }
     }
@@ -201,10 +198,7 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component { }
 
-    public struct Color32
-    {
-        public byte r, g, b, a;
-    }
+    public struct Color32 { }
 
     public struct Vector3
     {
@@ -233,10 +227,8 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
         public readonly string header;
