@@ -28,13 +28,13 @@ public class ShareIntent
     public static void shareApp()
     {
         AndroidJavaClass intentClassShareApp = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject intentObjectSHareApp = new AndroidJavaObject("android.content.Intent");
-        intentObjectSHareApp.Call<AndroidJavaObject>("setAction", intentClassShareApp.GetStatic<string>("ACTION_SEND"));
-        intentObjectSHareApp.Call<AndroidJavaObject>("setType", "text/plain");
-        intentObjectSHareApp.Call<AndroidJavaObject>("putExtra", intentClassShareApp.GetStatic<string>("EXTRA_TEXT"), "Download " + Application.productName + " from https://play.google.com/store/apps/details?id=" + Application.identifier + "&hl=en");
+        AndroidJavaObject intentObjectShareApp = new AndroidJavaObject("android.content.Intent");
+        intentObjectShareApp.Call<AndroidJavaObject>("setAction", intentClassShareApp.GetStatic<string>("ACTION_SEND"));
+        intentObjectShareApp.Call<AndroidJavaObject>("setType", "text/plain");
+        intentObjectShareApp.Call<AndroidJavaObject>("putExtra", intentClassShareApp.GetStatic<string>("EXTRA_TEXT"), "Download " + Application.productName + " from https://play.google.com/store/apps/details?id=" + Application.identifier + "&hl=en");
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        currentActivity.Call("startActivity", intentObjectSHareApp);
+        currentActivity.Call("startActivity", intentObjectShareApp);
     }
 }
