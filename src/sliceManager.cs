@@ -10,7 +10,7 @@ public class sliceManager : MonoBehaviour
 {
     public Color32 SliceColor;
     private bool isMove;
-    private float incrsr;
+    private float speed;
     // Start is called before the first frame update
     void Start()
     {
@@ -34,10 +34,10 @@ public class sliceManager : MonoBehaviour
             // The speed grows by 0.8 every frame, not every second, so it speeds up faster at
             // higher frame rates. At 60 fps the speed reaches about 48 units per second after one
             // second.
-            incrsr += 0.8f;
+            speed += 0.8f;
             // Find runs every frame and returns null if no object named "mixerChild" exists, which
             // throws here.
-            transform.position = Vector3.MoveTowards(transform.position, GameObject.Find("mixerChild").transform.position, incrsr * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, GameObject.Find("mixerChild").transform.position, speed * Time.deltaTime);
         }
     }
 }
